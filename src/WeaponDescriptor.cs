@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WeaponDescriptor : MonoBehaviour {
+
+	public AudioClip audioClip;
+
+	public float damage = 20f;
+
+}
