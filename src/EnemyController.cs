@@ -46,6 +46,7 @@ public class EnemyController : MonoBehaviour
 	void Start ()
 	{
 		Reset ();
+		StartCoroutine (DecideAboutChangingLane ());
 	}
 
 	public void InitializeNormalDirection ()

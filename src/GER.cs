@@ -1,11 +1,10 @@
 /// <summary>
-/// German labels. PLAY, MONEY_EARNED and TOTAL_CLOSE_CALLS are set to English strings here, and
-/// every UIText key needs an entry.
+/// German labels. Every UIText key needs an entry here.
 /// </summary>
 public class GER : Dictionary{
 	
 	public override void Create() {
-		d[ UIText.PLAY ] = "PLAY";
+		d[ UIText.PLAY ] = "SPIELEN";
 		d[ UIText.BACK ] = "Zurück";
 		d[ UIText.BEST ] = "Highscore";
 		d[ UIText.BUY ] = "Kauf";
@@ -38,7 +37,7 @@ public class GER : Dictionary{
 		d[ UIText.RATE_THE_GAME ] = "Hinterlassen Sie eine gute Bewertung :)";
 		d[ UIText.CLOSE ] = "schließen";
 		d[ UIText.RATE ] = "bewerte";
-		d[ UIText.MONEY_EARNED ] = "Earnings";
-		d[ UIText.TOTAL_CLOSE_CALLS ] = "Overtakes total";
+		d[ UIText.MONEY_EARNED ] = "Einnahmen";
+		d[ UIText.TOTAL_CLOSE_CALLS ] = "Uberhohlmanover gesamt";
 	}
 }

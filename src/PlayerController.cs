@@ -4,7 +4,7 @@ using UnityEngine;
 /// Drives the car forward along its local Z by currentSpeed every frame, steered by tilt or
 /// buttons. State is recomputed from input each frame.
 /// </summary>
-public class PlayerController : MonoBehaviour {
+public class PlayerController : MonoBehaviour, PlayerVehicle {
 
 	public bool isInTestMode; 
 	public Transform wheelFL, wheelFR, wheelRL, wheelRR;
@@ -75,6 +75,14 @@ public class PlayerController : MonoBehaviour {
 		return cameraTrack;
 	}
 
+	public Transform COM (){
+		return transform;
+	}
+
+	public float CurrentSpeed (){
+		return currentSpeed;
+	}
+
 	// Use this for initialization
 	public virtual void Awake(){
 		cameraTrack = transform.FindChild("camera_track");
@@ -93,6 +101,7 @@ public class PlayerController : MonoBehaviour {
 		rightSkid.enabled = false;
 		touchingFence = false;
 		isBraking = false;
+		steeringByTiltingPhone = UISteeringOption.Load() == UISteeringOption.Option.TILTING;
 	}
 
 	/// <summary>
@@ -345,10 +354,9 @@ public class PlayerController : MonoBehaviour {
 	private void UpdateEngineSound(){
 		// Pitch is 1 plus the position of the speed inside its gear band, giving a range of 1 to
 		// 2. With {10, 20, 32} and speed 15, the band is 10 to 20 and pitch is 1.5. gearRatio must
-		// be non-empty, and its last entry must exceed any reachable speed, or gearRatio[k] is
-		// read past the end.
+		// be non-empty; the last band runs up to its last entry.
 		int k = 0;
-		for(; k < this.gearRatio.Length; k++){
+		for(; k < this.gearRatio.Length - 1; k++){
 			if (this.gearRatio[k] > this.currentSpeed) break;
 		}
 		float indexMax = 0;

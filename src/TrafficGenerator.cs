@@ -49,20 +49,20 @@ public class TrafficGenerator : MonoBehaviour
 
     void GenerateVehicle(int laneIndex)
     {
-        // Strict comparison, so up to maxActiveVehicles + 1 vehicles can be active.
-        if (vehicleCount > maxActiveVehicles)
+        // At most maxActiveVehicles vehicles are active.
+        if (vehicleCount >= maxActiveVehicles)
         {
             return;
         }
 
-        // The int Range excludes its upper bound, so the index is in 0 .. Length - 2.
-        int vehicleIndex = Random.Range(0, vehiclesPool.Length - 1);
+        // The int Range excludes its upper bound, so the index is in 0 .. Length - 1.
+        int vehicleIndex = Random.Range(0, vehiclesPool.Length);
         EnemyController vehicle = vehiclesPool[vehicleIndex];
         if (vehicle.gameObject.activeSelf)
         {
             // When the chosen car is busy, only the next slot is tried; if that is also busy, the
             // frame is skipped.
-            if (vehicleIndex < vehiclesPool.Length - 2)
+            if (vehicleIndex < vehiclesPool.Length - 1)
             {
                 vehicle = vehiclesPool[vehicleIndex + 1];
             }
@@ -186,6 +186,7 @@ public class TrafficGenerator : MonoBehaviour
         // Deactivated first, then the state is reset so the pooled car can be reused.
         vehicle.Reset();
         vehicle.gameObject.GetComponent<EnemyDamageController>().Reset();
+        vehicle.gameObject.GetComponent<Overtakee>().Reset();
 
         vehicleCount--;
     }

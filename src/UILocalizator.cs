@@ -54,6 +54,9 @@ public class UILocalizator : MonoBehaviour {
 		case "IND" :
 			INSTANCE = new IND ();
 			break;
+		case "CRO" :
+			INSTANCE = new CRO ();
+			break;
 		case "ESP" :
 			INSTANCE = new ESP ();
 			break;

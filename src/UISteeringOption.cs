@@ -23,6 +23,10 @@ public class UISteeringOption : MonoBehaviour {
 	
 	public OptionToggle[] toggles;
 	
+	void Start(){
+		Init ();
+	}
+	
 	internal void Init(){
 		
 		Option option = Load ();
