@@ -280,11 +280,12 @@ public class EnemyController : MonoBehaviour
 
 	void OnCollisionEnter (Collision collision)
 	{
-		// Touching another traffic car removes this car.
+		// Touching another traffic car removes both cars.
 		if (collision.gameObject.tag == "enemy" || collision.gameObject.tag == "criminal") {
 			EnemyController otherEC = collision.gameObject.GetComponent<EnemyController> ();
 			if (collision.gameObject.activeSelf) {
 				trafficGenerator.onVehicleRemoved (this);
+				trafficGenerator.onVehicleRemoved (otherEC);
 			}
 
 		}
