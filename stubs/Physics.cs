@@ -16,8 +16,8 @@ namespace UnityEngine
         public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
 
-        internal float Min(int axis) { return Get(transform.position + center, axis) - Get(size, axis) / 2f; }
-        internal float Max(int axis) { return Get(transform.position + center, axis) + Get(size, axis) / 2f; }
+        internal Vector3 Min() { return transform.position + center - size * 0.5f; }
+        internal Vector3 Max() { return transform.position + center + size * 0.5f; }
 
         internal static float Get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
     }
@@ -51,18 +51,20 @@ namespace UnityEngine
             bool found = false;
             foreach (BoxCollider box in Boxes())
             {
+                Vector3 min = box.Min(), max = box.Max();
                 float enter = 0f, exit = float.MaxValue;
                 bool inside = true;
                 for (int axis = 0; axis < 3; axis++)
                 {
                     float o = BoxCollider.Get(origin, axis), d = BoxCollider.Get(unit, axis);
-                    inside &= o >= box.Min(axis) && o <= box.Max(axis);
+                    float low = BoxCollider.Get(min, axis), high = BoxCollider.Get(max, axis);
+                    inside &= o >= low && o <= high;
                     if (Math.Abs(d) < 1e-6f)
                     {
-                        if (o < box.Min(axis) || o > box.Max(axis)) exit = -1f;
+                        if (o < low || o > high) exit = -1f;
                         continue;
                     }
-                    float t1 = (box.Min(axis) - o) / d, t2 = (box.Max(axis) - o) / d;
+                    float t1 = (low - o) / d, t2 = (high - o) / d;
                     enter = Math.Max(enter, Math.Min(t1, t2));
                     exit = Math.Min(exit, Math.Max(t1, t2));
                 }
@@ -94,6 +96,7 @@ namespace UnityEngine
         internal static void DetectContacts()
         {
             List<BoxCollider> boxes = Boxes();
+            var bounds = boxes.Select(box => (min: box.Min(), max: box.Max())).ToList();
             var entered = new List<(BoxCollider, BoxCollider)>();
             var now = new HashSet<(BoxCollider, BoxCollider)>();
             for (int i = 0; i < boxes.Count; i++)
@@ -101,7 +104,9 @@ namespace UnityEngine
                 for (int j = i + 1; j < boxes.Count; j++)
                 {
                     BoxCollider a = boxes[i], b = boxes[j];
-                    if (a.gameObject != b.gameObject && Enumerable.Range(0, 3).All(axis => a.Min(axis) < b.Max(axis) && b.Min(axis) < a.Max(axis)))
+                    var (aMin, aMax) = bounds[i];
+                    var (bMin, bMax) = bounds[j];
+                    if (a.gameObject != b.gameObject && Enumerable.Range(0, 3).All(axis => BoxCollider.Get(aMin, axis) < BoxCollider.Get(bMax, axis) && BoxCollider.Get(bMin, axis) < BoxCollider.Get(aMax, axis)))
                     {
                         now.Add((a, b));
                         if (!contacts.Contains((a, b))) entered.Add((a, b));
@@ -135,7 +140,7 @@ namespace UnityEngine
 
         static List<BoxCollider> Boxes()
         {
-            return SceneRunner.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<BoxCollider>().ToList();
+            return SceneRunner.ActiveComponents().OfType<BoxCollider>().ToList();
         }
     }
 }
