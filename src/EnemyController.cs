@@ -109,13 +109,15 @@ public class EnemyController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Clears the per-car flags, so only one lane switch is made per activation.
+	/// Clears the per-car flags and any unfinished lane switch, so only one lane switch is made
+	/// per activation.
 	/// </summary>
 	public void Reset ()
 	{
 		isCloseOvertaken = false;
 		IsLaneSwitched = false;
 		IsSpeedAdjusted = false;
+		state = State.NORMAL;
 
 	}
 
@@ -135,15 +137,16 @@ public class EnemyController : MonoBehaviour
 		float newX = 0;
 		if (state == State.SWITCHING_RIGHT) {
 			// The arrival check runs before this frame's move, so the car can pass the target by
-			// one frame's step.
-			if (transform.position.x >= switchingTargetX) {
+			// one frame's step. Left and right are the car's own, so an oncoming car's right is
+			// toward negative x.
+			if (IsInOppositeDirection ? transform.position.x <= switchingTargetX : transform.position.x >= switchingTargetX) {
 				changeState (State.NORMAL);
 			}
 			// Sideways speed is a fifth of forward speed: at velocityZ 10 that is 2 units per
 			// second.
 			newX = 1f * this.velocityZ * 0.2f * Time.deltaTime;
 		} else if (state == State.SWITCHING_LEFT) {
-			if (transform.position.x <= switchingTargetX) {
+			if (IsInOppositeDirection ? transform.position.x >= switchingTargetX : transform.position.x <= switchingTargetX) {
 				changeState (State.NORMAL);
 			}
 			newX = -1f * this.velocityZ * 0.2f * Time.deltaTime;
@@ -218,8 +221,8 @@ public class EnemyController : MonoBehaviour
 
 	private bool CheckLeftSide ()
 	{
-		//current lane 0 is in left most lane
-		if (currentLane == 0)
+		//current lane 0 is in left most lane (lane 3 for an oncoming car)
+		if (currentLane == (IsInOppositeDirection ? 3 : 0))
 			return false;
 		
 		int directionMultiplier = 1;
@@ -249,8 +252,8 @@ public class EnemyController : MonoBehaviour
 
 	private bool CheckRightSide ()
 	{
-		//current lane 3 is right most lane
-		if (currentLane == 3)
+		//current lane 3 is right most lane (lane 0 for an oncoming car)
+		if (currentLane == (IsInOppositeDirection ? 0 : 3))
 			return false;
 
 		int directionMultiplier = 1;
@@ -314,12 +317,12 @@ public class EnemyController : MonoBehaviour
 		case State.SWITCHING_LEFT:
 			// Clamped to the array's last index while the side checks use 3, so lanePositions
 			// needs at least 4 entries for lane 3 to be reached.
-			currentLane = Mathf.Clamp (currentLane - 1, 0, TrafficGenerator.lanePositions.Length - 1);	
+			currentLane = Mathf.Clamp (currentLane + (IsInOppositeDirection ? 1 : -1), 0, TrafficGenerator.lanePositions.Length - 1);	
 			switchingTargetX = TrafficGenerator.lanePositions [currentLane];
 
 			break;
 		case State.SWITCHING_RIGHT:
-			currentLane = Mathf.Clamp (currentLane + 1, 0, TrafficGenerator.lanePositions.Length - 1);
+			currentLane = Mathf.Clamp (currentLane + (IsInOppositeDirection ? -1 : 1), 0, TrafficGenerator.lanePositions.Length - 1);
 			switchingTargetX = TrafficGenerator.lanePositions [currentLane];
 
 			break;

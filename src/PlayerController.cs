@@ -335,8 +335,8 @@ public class PlayerController : MonoBehaviour, PlayerVehicle {
 	 */
 	public virtual void OnTriggerEnter(Collider other){
 		// The camera track is unparented so it stays back from the explosion. The scene explosion
-		// object is moved and shown, not copied.
-		if (other.tag == "enemy"){
+		// object is moved and shown, not copied. A wreck crashes only once.
+		if (other.tag == "enemy" && state != State.DESTROYED){
 			//Toma distancia se afastando da explosao.
 			cameraTrack.parent = null;
 			explosionPrefab.transform.position = this.transform.position;

@@ -78,7 +78,9 @@ public class PlayerPoliceController : PlayerController {
 	 * Checa os trigger, a policia matou o criminal.
 	 */
 	void OnTriggerEnter(Collider other){
-		DestroyAndFollow();
+		// Only traffic cars crash the car, and only once.
+		if ((other.tag == "enemy" || other.tag == "criminal") && state != State.DESTROYED)
+			DestroyAndFollow();
 	}
 
 	public void DestroyAndFollow(){

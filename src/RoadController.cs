@@ -24,9 +24,10 @@ public class RoadController : MonoBehaviour
     
 	private void LateUpdate () 
 	{
- 		// Lerp with t = smoothness * deltaTime; at 60 fps t is about 0.17, giving roughly 0.17 of
- 		// the way from startVelocity to endVelocity. Negated so the texture scrolls downward.
- 		uvAnimationRate.y = -Mathf.Lerp (startVelocity, endVelocity, smoothness * Time.deltaTime);
+ 		// Eases startVelocity toward endVelocity, at 60 fps about 0.17 of the way each frame.
+ 		// Negated so the texture scrolls downward.
+ 		startVelocity = Mathf.Lerp (startVelocity, endVelocity, smoothness * Time.deltaTime);
+ 		uvAnimationRate.y = -startVelocity;
 		
 		// Offset accumulates over time; the texture's wrap mode makes the road repeat.
 		uvOffset += (uvAnimationRate * Time.deltaTime);

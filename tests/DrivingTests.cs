@@ -104,6 +104,14 @@ public class DrivingTests : SceneTest
         Assert.Equal(at, scene.explosion.transform.position);
         Assert.Equal(1, Played(scene, "crash"));
         Assert.True(scene.dialogs.dialogFinishedMessage.activeSelf);
+        // A second car reaching the wreck crashes nothing more.
+        Run(1.5f);
+        enemy.transform.position = new Vector3(0f, 10f, 0f);
+        Run(FRAME);
+        enemy.transform.position = at;
+        Run(FRAME);
+        Assert.Equal(1, Played(scene, "crash"));
+        Assert.True(scene.dialogs.dialogFinished.activeSelf);
     }
 
     [Fact]
@@ -137,15 +145,26 @@ public class DrivingTests : SceneTest
     }
 
     [Fact]
-    public void PoliceCarIsDestroyedByAnyTrigger()
+    public void PoliceCarIsDestroyedOnceByATrafficCar()
     {
         var scene = Started(police: true);
         var car = (PlayerPoliceController)scene.car;
         car.ToggleSiren();
         int explosions = Object.FindObjectsOfType<ParticleSystem>().Length;
-        new GameObject("box").AddComponent<BoxCollider>().transform.position = car.transform.position;
+        var box = new GameObject("box").AddComponent<BoxCollider>();
+        box.transform.position = car.transform.position;
         Run(FRAME);
-        Assert.Equal(explosions + 1, Object.FindObjectsOfType<ParticleSystem>().Length);
+        Assert.Equal(explosions, Object.FindObjectsOfType<ParticleSystem>().Length);
+        foreach (string tag in new[] { "enemy", "criminal" })
+        {
+            box.transform.position = new Vector3(0f, 10f, 0f);
+            Run(FRAME);
+            box.tag = tag;
+            box.transform.position = car.transform.position;
+            Run(FRAME);
+            Assert.Equal(explosions + 1, Object.FindObjectsOfType<ParticleSystem>().Length);
+        }
+        Assert.Equal(1, Played(scene, "crash"));
         Assert.False(car.transform.FindChild("police_siren").GetComponent<AudioSource>().isPlaying);
         Assert.True(scene.dialogs.dialogFinishedMessage.activeSelf);
     }

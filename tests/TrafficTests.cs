@@ -139,6 +139,24 @@ public class TrafficTests : SceneTest
         {
             Assert.InRange(car.transform.position.x, x - 0.15f, x + 0.15f);
         }
+        // An oncoming car's left is toward positive x, and it arrives there.
+        Active(s).Keys.ToList().ForEach(s.traffic.onVehicleRemoved);
+        float z = s.car.transform.position.z + 40f;
+        EnemyController oncoming = Place(s, 10, 1, z, 10f), slow = Place(s, 11, 1, z - 3f, 10f);
+        oncoming.InitializeOppositeDirection();
+        slow.InitializeOppositeDirection();
+        Run(1.4f);
+        Assert.Equal(NORMAL, oncoming.state);
+        Assert.InRange(oncoming.transform.position.x, 1.05f, 1.35f);
+        // A car taken off mid-switch comes back keeping to its new lane.
+        EnemyController taken = Place(s, 12, 3, z, 10f), ahead = Place(s, 13, 3, z + 3f, 10f);
+        Run(FRAME);
+        Assert.Equal(SWITCHING_LEFT, taken.state);
+        s.traffic.onVehicleRemoved(taken);
+        s.traffic.onVehicleRemoved(ahead);
+        Place(s, 12, 3, z, 10f);
+        Run(0.5f);
+        Assert.Equal(3.3f, taken.transform.position.x);
     }
 
     [Fact]
