@@ -296,16 +296,14 @@ public class PlayerController : MonoBehaviour, PlayerVehicle {
 	private void speedUp(){
 		// Every speed change is clamped to [minSpeed 7, maxSpeed], so braking never goes below 7.
 		// At 2 per second, going from 10 to 32 takes 11 seconds.
-		float speed = Mathf.Clamp(currentSpeed + (accelerationZ * Time.deltaTime), minSpeed, maxSpeed);
-		currentSpeed = speed;
+		currentSpeed = Mathf.Clamp(currentSpeed + (accelerationZ * Time.deltaTime), minSpeed, maxSpeed);
 		isBraking = false;
 	}
 	/**
 	 * Aplica velocidades de desaceleracao como esta no freio.
 	 */
 	private void slowDown(){
-		float speed = Mathf.Clamp(currentSpeed + (brakeDeccelerationZ * Time.deltaTime), minSpeed, maxSpeed);
-		currentSpeed = speed;
+		currentSpeed = Mathf.Clamp(currentSpeed + (brakeDeccelerationZ * Time.deltaTime), minSpeed, maxSpeed);
 		isBraking = true;
 	}
 
@@ -313,8 +311,7 @@ public class PlayerController : MonoBehaviour, PlayerVehicle {
 	 * Aplica velocidades de desaceleracao como esta tocando na grade.
 	 */
 	private void fenceSlowDown(){
-		float speed = Mathf.Clamp(currentSpeed + (fenceDeccelerationZ * Time.deltaTime), minSpeed, maxSpeed);
-		currentSpeed = speed;
+		currentSpeed = Mathf.Clamp(currentSpeed + (fenceDeccelerationZ * Time.deltaTime), minSpeed, maxSpeed);
 	}
 
 	/**
@@ -324,8 +321,7 @@ public class PlayerController : MonoBehaviour, PlayerVehicle {
 	private void speedNormalize(){
 		// Coasting stops slowing once speed is under 8 (minSpeed + 1).
 		if (currentSpeed < minSpeed+1) return;
-		float speed = Mathf.Clamp(currentSpeed + deceleration * Time.deltaTime, minSpeed, maxSpeed);
-		currentSpeed = speed;
+		currentSpeed = Mathf.Clamp(currentSpeed + deceleration * Time.deltaTime, minSpeed, maxSpeed);
 		isBraking = false;
 	}
 
@@ -362,10 +358,10 @@ public class PlayerController : MonoBehaviour, PlayerVehicle {
 		float indexMax = 0;
 		float indexMin = 0;
 		if (k != 0){
-			indexMax = (float) this.gearRatio[k];
-			indexMin = (float) this.gearRatio[k-1];
+			indexMax = this.gearRatio[k];
+			indexMin = this.gearRatio[k-1];
 		} else {
-			indexMax = (float) this.gearRatio[k];
+			indexMax = this.gearRatio[k];
 			indexMin = 0f;
 		}
 		float pitch = ((currentSpeed - indexMin) / (indexMax - indexMin)) + 1;
