@@ -29,14 +29,12 @@ public class TerrainController : MonoBehaviour
 	{
 		for(int i = 0; i < terrainParts.Length; i++)
 		{
-			bool isActive = true;
-			
 			// Part 0 keeps its start; each later part is placed at the end of the previous one,
 			// chaining them along z.
 			float positionZ = (i < 1 ? terrainParts[i].GetStartPositionZ() : terrainParts[i - 1].GetEndPositionZ());
 			
 			terrainParts[i].transform.position = new Vector3(terrainParts[i].transform.position.x, terrainParts[i].transform.position.y, positionZ);
-			terrainParts[i].gameObject.SetActive(isActive);
+			terrainParts[i].gameObject.SetActive(true);
 		}
 		
 		// Part 1 is treated as the frontmost part after a reset, and part 0 as the one being
