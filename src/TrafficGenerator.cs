@@ -29,10 +29,10 @@ public class TrafficGenerator : MonoBehaviour
     void Start()
     {
         lanePositions = new float[4];
-        lanePositions[0] = -3.3f;
-        lanePositions[1] = -1.2f;
-        // Lanes are mirrored around x = 0, giving -3.3, -1.2, 1.2, 3.3, the same values as the
-        // RoadController track fields.
+        lanePositions[0] = RoadController.track1X;
+        lanePositions[1] = RoadController.track2X;
+        // Lanes are mirrored around x = 0, giving the same values as the other two RoadController
+        // track fields.
         lanePositions[2] = -lanePositions[1];
         lanePositions[3] = -lanePositions[0];
 
@@ -44,7 +44,7 @@ public class TrafficGenerator : MonoBehaviour
     void LateUpdate()
     {
         // One spawn attempt on a random lane every frame; most attempts return early.
-        GenerateVehicle(Random.Range(0, 4));
+        GenerateVehicle(Random.Range(0, lanePositions.Length));
     }
 
     void GenerateVehicle(int laneIndex)
