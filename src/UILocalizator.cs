@@ -30,11 +30,9 @@ public class UILocalizator : MonoBehaviour {
 	/// labels keep the old language.
 	/// </summary>
 	public void OnSwitchLangClicked(string lang){
-		{
-			CreateInstance (lang);
-			SaveLang (lang);
-			TranslateUI ();
-		}
+		CreateInstance (lang);
+		SaveLang (lang);
+		TranslateUI ();
 	}
 	
 	public static void CreateInstance(string lang){
