@@ -6,7 +6,7 @@ using System.Collections;
 /// </summary>
 public class MathHelper
 {
-	public System.Collections.ArrayList nums;
+	public ArrayList nums;
 
 	public MathHelper ()
 	{		
@@ -14,7 +14,7 @@ public class MathHelper
 	
 	public void reset (int count)
 	{
-		nums = new System.Collections.ArrayList ();
+		nums = new ArrayList ();
 		for (int i = 0; i < count; i++)
 			nums.Add (i);
 	}
@@ -23,7 +23,7 @@ public class MathHelper
 	{
 		// Throws when the list is empty or reset was never called; call reset again after count
 		// draws.
-		int randomIndex = UnityEngine.Random.Range (0, nums.Count);
+		int randomIndex = Random.Range (0, nums.Count);
 		int num = (int)nums [randomIndex];
 		nums.RemoveAt (randomIndex);
 		return num;
