@@ -31,10 +31,8 @@ public class TrafficGenerator : MonoBehaviour
         lanePositions = new float[4];
         lanePositions[0] = RoadController.track1X;
         lanePositions[1] = RoadController.track2X;
-        // Lanes are mirrored around x = 0, giving the same values as the other two RoadController
-        // track fields.
-        lanePositions[2] = -lanePositions[1];
-        lanePositions[3] = -lanePositions[0];
+        lanePositions[2] = RoadController.track3X;
+        lanePositions[3] = RoadController.track4X;
 
         vehicleCount = 0;
 
